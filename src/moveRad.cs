@@ -54,7 +54,7 @@ public class moveRad : MonoBehaviour {
 		} else if (transform.eulerAngles.z < 240 && !stop) {
 			transform.Rotate (Vector3.forward*Time.deltaTime*120);
 		}else{
-			if(transform.eulerAngles.z > 240 ){
+			if(transform.eulerAngles.z >= 240 ){
 				stop=true;
 				// once makes the gift sequence start only one time, since this branch runs every
 				// frame.
