@@ -66,9 +66,8 @@ namespace UnityEngine {
 		// Each angle turns the short way round, t clamped to 0..1.
 		public static Quaternion Slerp (Quaternion a, Quaternion b, float t) {
 			Vector3 from = a.eulerAngles, to = b.eulerAngles;
-			return Euler (from.x + turn (from.x, to.x) * Mathf.Lerp (0, 1, t),
-			              from.y + turn (from.y, to.y) * Mathf.Lerp (0, 1, t),
-			              from.z + turn (from.z, to.z) * Mathf.Lerp (0, 1, t));
+			t = Mathf.Lerp (0, 1, t);
+			return Euler (from.x + turn (from.x, to.x) * t, from.y + turn (from.y, to.y) * t, from.z + turn (from.z, to.z) * t);
 		}
 
 		static float turn (float from, float to) {
