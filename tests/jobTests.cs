@@ -183,14 +183,13 @@ public class jobTests {
 		foreach (Transform t in script<moveMunt> ().munt) Assert.True (car.position.z - t.position.z <= 20);
 	}
 
-	// A parked car in the police's way, as the tests put one there.
+	// An obstacle with this tag that the test puts on the road.
 	static void obstacle (string tag, Vector3 at) {
 		GameObject g = new GameObject (tag);
 		g.tag = tag;
 		g.AddComponent<BoxCollider> ();
 		g.transform.position = at;
 	}
-
 
 	// Drives in lane -1 and dodges into lane -2 when traffic is close ahead, as a player watching
 	// the road would, until done() or two minutes have passed.
