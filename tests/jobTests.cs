@@ -199,8 +199,8 @@ public class jobTests {
 			bool close = false;
 			foreach (Transform t in traffic.car) close |= t.position.x == -1 && t.position.z - car.position.z > -2.5f && t.position.z - car.position.z < 6;
 			close |= traffic.truck.position.x == -1 && traffic.truck.position.z - car.position.z > -3.5f && traffic.truck.position.z - car.position.z < 7;
-			int lane = car.GetComponent<moveCar> ().lane;
-			play (lane == (close ? -2 : -1) ? "wait 0.03" : lane > (close ? -2 : -1) ? "tap 100 300" : "tap 400 300");
+			int lane = car.GetComponent<moveCar> ().lane, want = close ? -2 : -1;
+			play (lane == want ? "wait 0.03" : lane > want ? "tap 100 300" : "tap 400 300");
 		}
 	}
 
