@@ -22,6 +22,8 @@ public static class program {
 	public static string boot () {
 		sceneBuilder.register ();
 		frameLoop.quit = false;
+		// a launch is a new process, so the game's static state starts afresh
+		GUIscript.qualitySet = false;
 		Time.timeScale = 1;
 		frameLoop.load (0);
 		frameLoop.frame (new Touch[0], false);
@@ -82,7 +84,7 @@ public static class program {
 		moveCar mc = car.GetComponent<moveCar> ();
 		Transform model = Array.Find (mc.models, m => m.gameObject.activeSelf);
 		Transform police = GameObject.FindGameObjectWithTag ("police").transform;
-		return s.AppendFormat ("car {0}, lane {1}, x {2:F2}, z {3:F2}; police x {4:F2}, z {5:F2}\n", model == null ? "-" : model.gameObject.name, mc.lane,
-		                       car.transform.position.x, car.transform.position.z, police.position.x, police.position.z).ToString ();
+		return s.AppendFormat ("car {0}, lane {1}, x {2:F2}, z {3:F2}; police x {4:F2}, z {5:F2}; volume {6}, quality {7}\n", model == null ? "-" : model.gameObject.name,
+		                       mc.lane, car.transform.position.x, car.transform.position.z, police.position.x, police.position.z, AudioListener.volume, QualitySettings.level).ToString ();
 	}
 }

@@ -66,6 +66,7 @@ public class GUIscript : MonoBehaviour {
 
 
 	private bool afSound, amazon, quality, mute, notShown;
+	public static bool qualitySet;
 
 
 	private int counter = 50;
@@ -116,10 +117,9 @@ public class GUIscript : MonoBehaviour {
 
 			TimeSpan difference = currentDate.Subtract (oldDate);
 			print ("Difference: " + difference);
-			// Only the Hours and Minutes parts of the gap are used, not the total, so a gap of 1
-			// day 1 hour gives Hours = 1 and 3 hours left. Example: a 2h15m gap gives 4 - 2 = 2
-			// hours and 60 - 16 = 44 minutes.
-			timeleftHour = 4 - difference.Hours;
+			// The whole hours of the gap and its Minutes part are used. Example: a 2h15m gap gives
+			// 4 - 2 = 2 hours and 60 - 16 = 44 minutes.
+			timeleftHour = 4 - (int)difference.TotalHours;
 			timeleftMinute = 60 - (difference.Minutes + 1);
 
 			// The reward fires once the hour count goes negative, or reaches zero with minutes
@@ -127,8 +127,7 @@ public class GUIscript : MonoBehaviour {
 			// hour -1 and pays 200.
 			if ((timeleftHour <= 0 && timeleftMinute < 0) || timeleftHour < 0) {
 
-				// "sysString" is not rewritten here, so the same stored start time is measured
-				// against again on the next launch.
+				// "timer" at 0 makes notificationSender store a new start time in "sysString".
 				PlayerPrefs.SetInt ("timer", 0);
 				timeleftHour = 5;
 				timeleftMinute = 0;
@@ -179,15 +178,15 @@ public class GUIscript : MonoBehaviour {
 			AudioListener.volume = 0f;
 		}
 
+		// Moves one step from the project default once a launch; the level outlives a level reload.
 		if (PlayerPrefs.GetInt ("quality") == 0) {
 			styleShadowBtn.normal.background = blueBtn;
-			// This moves one step from the current quality level on every launch, so it is
-			// relative to the project default, not a fixed level.
-			QualitySettings.DecreaseLevel ();
+			if (!qualitySet) QualitySettings.DecreaseLevel ();
 		} else {
 			styleShadowBtn.normal.background = orangeBtn;
-			QualitySettings.IncreaseLevel ();
+			if (!qualitySet) QualitySettings.IncreaseLevel ();
 		}
+		qualitySet = true;
 
 		X = Screen.width;
 		Y = Screen.height;
@@ -920,14 +919,16 @@ public class GUIscript : MonoBehaviour {
 		canShow = false;
 		Debug.Log ("Ad finished.");
 		
-		// The AdColony reward is 50 coins whatever the value of ad_shown.
-		counter = 50;
-		hoeveelCoins = 50;
-		adCoin ();
-		PlayerPrefs.SetInt ("money", PlayerPrefs.GetInt ("money") + 50);
+		// The AdColony reward is 50 coins, paid only when the ad was shown.
+		if (ad_shown) {
+			counter = 50;
+			hoeveelCoins = 50;
+			adCoin ();
+			PlayerPrefs.SetInt ("money", PlayerPrefs.GetInt ("money") + 50);
+		}
 
 		
-		AudioListener.volume = 1; // resume audio
+		AudioListener.volume = 1 - PlayerPrefs.GetInt ("mute"); // resume audio unless muted
 	}
 
 
@@ -958,7 +959,7 @@ public class GUIscript : MonoBehaviour {
 				adCoin ();
 				PlayerPrefs.SetInt ("money", PlayerPrefs.GetInt ("money") + 30);
 				
-				AudioListener.volume = 1; // resume audio		
+				AudioListener.volume = 1 - PlayerPrefs.GetInt ("mute"); // resume audio unless muted
 			break;
 		case ShowResult.Skipped:
 				canShow = false;
@@ -969,7 +970,7 @@ public class GUIscript : MonoBehaviour {
 				adCoin ();
 				PlayerPrefs.SetInt ("money", PlayerPrefs.GetInt ("money") + 15);
 				
-				AudioListener.volume = 1; // resume audio		
+				AudioListener.volume = 1 - PlayerPrefs.GetInt ("mute"); // resume audio unless muted
 			break;
 		case ShowResult.Failed:
 			Debug.LogError("The ad failed to be shown.");

@@ -22,7 +22,7 @@ public class carManager : MonoBehaviour {
 		speed[1]= Random.Range(5f,8f);
 		speed[2]= Random.Range(5f,8f);
 		speed[3]= Random.Range(5f,8f);
-		truckSpeed = speed [3];
+		truckSpeed = speed [truck.transform.position.x == 0 ? 0 : truck.transform.position.x == -1 ? 1 : truck.transform.position.x == -3 ? 2 : 3];
 	}
 
 	// Update is called once per frame
@@ -47,9 +47,9 @@ public class carManager : MonoBehaviour {
 		for (int i=0; i<10; i++) {
 			if(mainCar.transform.position.z-car[i].transform.position.z>10){
 				canCount[i]=true;
+				// Starts from this car, so the search finds its own lane's front vehicle.
+				targetPosition.z = car[i].transform.position.z;
 				for(int k=0; k<10; k++){
-					// targetPosition.z only grows, so later respawns can place cars farther ahead
-					// than their lane's front vehicle.
 					if(car[k].transform.position.z > targetPosition.z){
 						if(car[k].transform.position.x == car[i].transform.position.x){
 						targetPosition.z = car[k].transform.position.z;
@@ -78,6 +78,7 @@ public class carManager : MonoBehaviour {
 		// -3, -4.
 		if(mainCar.transform.position.z-truck.transform.position.z>20){
 			canCount[10]=true;
+			targetPosition.z = truck.transform.position.z;
 			for(int k=0; k<10; k++){
 				if(car[k].transform.position.z > targetPosition.z){
 					targetPosition.z = car[k].transform.position.z;

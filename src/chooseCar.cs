@@ -19,6 +19,7 @@ public class chooseCar : MonoBehaviour {
 
 	public float smoothTime = 0.3F;
 	public Vector3 velocity = Vector3.zero;
+	Vector3[] scaleVelocity = new Vector3[21];
 
 	// Use this for initialization
 	void Start () {
@@ -45,7 +46,7 @@ public class chooseCar : MonoBehaviour {
 				// The car within 1 unit of the camera grows and is picked; only owned cars are
 				// saved as the choice.
 				if (Mathf.Abs (car [i].transform.position.x - chooseCarCam.transform.position.x) < 1) {
-						car [i].transform.localScale = Vector3.SmoothDamp (car [i].transform.localScale, targetScale, ref velocity, smoothTime/2);
+						car [i].transform.localScale = Vector3.SmoothDamp (car [i].transform.localScale, targetScale, ref scaleVelocity [i], smoothTime/2);
 						
 					if (PlayerPrefs.GetInt ("price"+ i.ToString("F0"))==1) {
 					if(PlayerPrefs.GetInt("chooseCar")!=i){
@@ -59,7 +60,7 @@ public class chooseCar : MonoBehaviour {
 					GUIObjeect.gameObject.GetComponent<GUIscript> ().carName = carNameSet [i];
 
 				} else {
-						car [i].transform.localScale = Vector3.SmoothDamp (car [i].transform.localScale, targetScaleBasis, ref velocity, smoothTime/2);
+						car [i].transform.localScale = Vector3.SmoothDamp (car [i].transform.localScale, targetScaleBasis, ref scaleVelocity [i], smoothTime/2);
 				}
 		}
 

@@ -15,12 +15,12 @@ public class moveMunt : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
+		// Eases the shared height toward muntYtarget each frame, so flipping the target makes
+		// all coins bob together.
+		target = Mathf.Lerp (target, muntYtarget, Time.deltaTime*5);
 		// Moves five coins, so munt must hold at least five entries; every coin shares one eased
 		// height.
 		for (int i = 0; i < 5; i++) {
-			// Eases the shared height toward muntYtarget each frame, so flipping the target makes
-			// all coins bob together.
-			target = Mathf.Lerp (target, muntYtarget, Time.deltaTime*5);
 			munt [i].transform.position = new Vector3 (munt [i].transform.position.x, target, munt [i].transform.position.z);
 
 			// A coin more than 20 units behind the car is recycled 50 to 119 units further ahead.

@@ -177,7 +177,7 @@ public class movePolice : MonoBehaviour {
 			for (int i=0; i<21; i++) {
 				if(car[i].transform.position.x == currentLane){
 					float k=car[i].transform.position.z - .5f - gameObject.transform.position.z;
-					if(k < 4.5 && i<21){
+					if(k > -1.6 && k < 4.5 && i<21){
 						mustMove=true;	
 					}else if(k < 10 && i>20){
 						mustMove=true;
@@ -195,7 +195,7 @@ public class movePolice : MonoBehaviour {
 					if(car[i].transform.position.x == currentLane+1){
 						
 						float k=car[i].transform.position.z - .5f - gameObject.transform.position.z;
-						if(k < 4.5 && i<21){
+						if(k > -1.6 && k < 4.5 && i<21){
 							canMove=false;	
 						}else if(k < 10 && i>20){
 							canMove=false;
@@ -209,7 +209,7 @@ public class movePolice : MonoBehaviour {
 						if(car[i].transform.position.x == currentLane-1){
 							
 							float k=car[i].transform.position.z - .5f - gameObject.transform.position.z;
-							if(k < 4.5 && i<21){
+							if(k > -1.6 && k < 4.5 && i<21){
 								canMove=false;	
 							}else if(k < 10 && i>20){
 								canMove=false;
@@ -236,7 +236,7 @@ public class movePolice : MonoBehaviour {
 				}else{
 				gameObject.rigidbody.velocity=new Vector3(0,0,0);
 				// Winds the siren down while crashed; resetPolice sets the pitch back to 1.
-				audio.pitch-=Time.deltaTime*.5f;
+				audio.pitch = Mathf.Max (0, audio.pitch - Time.deltaTime*.5f);
 				}
 
 	}

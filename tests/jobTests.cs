@@ -83,9 +83,13 @@ public class jobTests {
 		Assert.Equal (300, gui.money);
 		Assert.Equal (0f, AudioListener.volume);
 		Assert.Equal (3, QualitySettings.level);
+		// a restart reloads the level but is no new launch
+		crash ();
+		play ("tap 240 745", "wait 1.2");
+		Assert.Equal (3, QualitySettings.level);
 	}
 
-	// sysString holds the ToBinary long: 4h59m does not pay yet, 5h pays 200.
+	// sysString holds the ToBinary long: 4h59m does not pay yet, 5h pays 200, and so does a day and 2h.
 	[Fact]
 	public void freeCoinsAfterFiveHours () {
 		PlayerPrefs.SetInt ("firstPlay", 1);
@@ -102,6 +106,9 @@ public class jobTests {
 		launch ();
 		Assert.Equal (300, PlayerPrefs.GetInt ("money"));
 		Assert.Equal (300, gui.money);
+		PlayerPrefs.SetString ("sysString", DateTime.Now.AddHours (-26).ToBinary ().ToString ());
+		launch ();
+		Assert.Equal (500, PlayerPrefs.GetInt ("money"));
 	}
 
 	[Fact]

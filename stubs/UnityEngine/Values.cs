@@ -88,6 +88,10 @@ namespace UnityEngine {
 			return a + (b - a) * t;
 		}
 
+		public static float Max (float a, float b) {
+			return System.Math.Max (a, b);
+		}
+
 		public static float Abs (float f) {
 			return System.Math.Abs (f);
 		}
