@@ -6,13 +6,13 @@ using Xunit;
 // The engine stand-in is global state.
 [assembly: CollectionBehavior (DisableTestParallelization = true)]
 
-// One test a job of shared/jobs.md, played with the host's commands on the scenes that it builds.
-public class jobTests {
+// Each test plays the game with the host's commands on the scenes that it builds.
+public class gameTests {
 
 	StringWriter log = new StringWriter ();
 
 	// Each test starts from cleared PlayerPrefs, no ads and a fixed random seed.
-	public jobTests () {
+	public gameTests () {
 		PlayerPrefs.DeleteAll ();
 		Environment.SetEnvironmentVariable ("ADCOLONY_VIDEO", null);
 		Environment.SetEnvironmentVariable ("UNITY_ADS", null);
