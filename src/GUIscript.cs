@@ -111,8 +111,7 @@ public class GUIscript : MonoBehaviour {
 		// counters at zero.
 		if (PlayerPrefs.GetInt ("firstPlay") == 1) {
 
-			long temp = Convert.ToInt64 (PlayerPrefs.GetString ("sysString"));
-			DateTime oldDate = DateTime.FromBinary (temp);
+			DateTime oldDate = DateTime.FromBinary (Convert.ToInt64 (PlayerPrefs.GetString ("sysString")));
 			print ("oldDate: " + oldDate);
 
 			TimeSpan difference = currentDate.Subtract (oldDate);
@@ -584,7 +583,7 @@ public class GUIscript : MonoBehaviour {
 
 				Instantiate (chooseCarManager);
 				this.chooseCar = true;
-				chooseCarCam = (GameObject.FindGameObjectWithTag ("chooseCarCam") as GameObject).transform;
+				chooseCarCam = GameObject.FindGameObjectWithTag ("chooseCarCam").transform;
 				camm.gameObject.GetComponent<Camera> ().enabled = false;
 				mainCar.gameObject.GetComponent<moveCar> ().canMove = false;
 
@@ -767,7 +766,7 @@ public class GUIscript : MonoBehaviour {
 					btnBeep.audio.Play ();
 					Instantiate (winPriceManager);
 					winPrice = true;
-					winPriceObject = (GameObject.FindGameObjectWithTag ("winPrice") as GameObject).transform;
+					winPriceObject = GameObject.FindGameObjectWithTag ("winPrice").transform;
 					camm.gameObject.GetComponent<Camera> ().enabled = false;
 					mainCar.gameObject.GetComponent<moveCar> ().canMove = false;
 

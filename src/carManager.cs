@@ -62,8 +62,7 @@ public class carManager : MonoBehaviour {
 						}
 					}
 				}
-				int xM = Random.Range(10,30);
-				car[i].transform.position=new Vector3(car[i].transform.position.x,car[i].transform.position.y,targetPosition.z+xM);
+				car[i].transform.position=new Vector3(car[i].transform.position.x,car[i].transform.position.y,targetPosition.z+Random.Range(10,30));
 			}
 
 			// Scores one point per vehicle when the player passes it; canCount re-arms on respawn,
@@ -94,8 +93,7 @@ public class carManager : MonoBehaviour {
 					truckSpeed= speed[3];
 				}
 			}
-			int xM = Random.Range(10,40);
-			truck.transform.position=new Vector3(targetPosition.x,truck.transform.position.y,targetPosition.z+xM);
+			truck.transform.position=new Vector3(targetPosition.x,truck.transform.position.y,targetPosition.z+Random.Range(10,40));
 		}
 
 		if(mainCar.transform.position.z-truck.transform.position.z>0 && canCount[10]){

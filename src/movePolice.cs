@@ -299,8 +299,7 @@ public class movePolice : MonoBehaviour {
 	/// in 5 s.
 	/// </summary>
 	void tryResetPolice(){
-		int random = Random.Range (0, 5);
-		if (random == 2 && canStart) {
+		if (Random.Range (0, 5) == 2 && canStart) {
 			if(!hitMain){
 			resetPolice ();
 			}

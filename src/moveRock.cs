@@ -3,7 +3,6 @@ using UnityEngine;
 public class moveRock : MonoBehaviour {
 	
 	public Transform mainCar;
-	int random;
 
 	// Use this for initialization
 	void Start () {
@@ -14,8 +13,7 @@ public class moveRock : MonoBehaviour {
 	void Update () {
 		// Moves the rock 50 to 99 units ahead once the car is 20 past it.
 		if (mainCar.transform.position.z - transform.position.z > 20) {
-			random=Random.Range(0,50);
-			gameObject.transform.position=new Vector3(gameObject.transform.position.x,gameObject.transform.position.y,gameObject.transform.position.z+50+random);
+			gameObject.transform.position=new Vector3(gameObject.transform.position.x,gameObject.transform.position.y,gameObject.transform.position.z+50+Random.Range(0,50));
 		}
 	}
 }
