@@ -10,7 +10,7 @@ public class chooseCar : MonoBehaviour {
 	public Vector3 targetScale;
 	public Vector3 targetScaleBasis;
 
-	public Transform GUIObjeect;
+	public Transform GUIObject;
 
 	public string[] carNameSet;
 
@@ -23,7 +23,7 @@ public class chooseCar : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		GUIObjeect = GameObject.FindGameObjectWithTag ("GUI").transform;
+		GUIObject = GameObject.FindGameObjectWithTag ("GUI").transform;
 		PlayerPrefs.SetInt ("price0", 1);
 		for (int i=0; i<21; i++) {
 
@@ -52,12 +52,12 @@ public class chooseCar : MonoBehaviour {
 					if(PlayerPrefs.GetInt("chooseCar")!=i){
 					PlayerPrefs.SetInt ("chooseCar", i);
 					}
-						GUIObjeect.gameObject.GetComponent<GUIscript> ().hideChooseCarButton = false;
+						GUIObject.gameObject.GetComponent<GUIscript> ().hideChooseCarButton = false;
 					} else {
-						GUIObjeect.gameObject.GetComponent<GUIscript> ().hideChooseCarButton = true;
+						GUIObject.gameObject.GetComponent<GUIscript> ().hideChooseCarButton = true;
 					}
 
-					GUIObjeect.gameObject.GetComponent<GUIscript> ().carName = carNameSet [i];
+					GUIObject.gameObject.GetComponent<GUIscript> ().carName = carNameSet [i];
 
 				} else {
 						car [i].transform.localScale = Vector3.SmoothDamp (car [i].transform.localScale, targetScaleBasis, ref scaleVelocity [i], smoothTime/2);

@@ -25,23 +25,23 @@ public class moveMunt : MonoBehaviour {
 
 			// A coin more than 20 units behind the car is recycled 50 to 119 units further ahead.
 			if(mainCar.transform.position.z - munt[i].transform.position.z>20){
-			int random = Random.Range (50, 120);
+			int gap = Random.Range (50, 120);
 			// Range(0,5) can return 4, which matches no branch, so that coin keeps the x from the
 			// previous pick.
-			int random2 = Random.Range(0,5);
-				if (random2 == 0) {
+			int lane = Random.Range(0,5);
+				if (lane == 0) {
 					posx=-3.5f;
 				}
-				if (random2 == 1) {
+				if (lane == 1) {
 					posx=-2.5f;
 				}
-				if(random2==2){
+				if(lane==2){
 					posx=-0.5f;
 				}
-				if (random2 == 3) {
+				if (lane == 3) {
 					posx=0.5f;
 				}
-				munt [i].transform.position = new Vector3 (posx, munt [i].transform.position.y, munt [i].transform.position.z + random);
+				munt [i].transform.position = new Vector3 (posx, munt [i].transform.position.y, munt [i].transform.position.z + gap);
 			}
 		}
 	}
@@ -52,8 +52,7 @@ public class moveMunt : MonoBehaviour {
 	/// </summary>
 	public void setMunt(){
 		for (int i = 0; i < 5; i++) {
-			int random = Random.Range (50, 120);
-			munt [i].transform.position = new Vector3 (munt [i].transform.position.x, .63f, munt [i].transform.position.z + random);
+			munt [i].transform.position = new Vector3 (munt [i].transform.position.x, .63f, munt [i].transform.position.z + Random.Range (50, 120));
 		}
 		muntYtarget = .63f;	
 		muntDown ();

@@ -123,23 +123,23 @@ public class moveRad : MonoBehaviour {
 
 	void showPrice(){
 		// Picks one of 21 prizes; price, nameCar and kadotjes must be sized to match.
-		int random = Random.Range(0,21);
-		Instantiate (price[random]);
+		int wonCar = Random.Range(0,21);
+		Instantiate (price[wonCar]);
 		// Finds the new prize by tag, so only one "price"-tagged object may exist at this point.
 		wonPrice = GameObject.FindGameObjectWithTag ("price").transform;
 		rotatePrice = true;
-		PlayerPrefs.SetInt ("chooseCar", random);
+		PlayerPrefs.SetInt ("chooseCar", wonCar);
 		GUIObject = GameObject.FindGameObjectWithTag ("GUI").transform;
 		GUIObject.gameObject.GetComponent<GUIscript> ().btnPrize.audio.Play();
 		GUIObject.gameObject.GetComponent<GUIscript> ().winPrice=false;
 		// Checks ownership before marking it won, to pick the already-owned or the new-car
 		// message.
-		if (PlayerPrefs.GetInt ("price" + random.ToString ("F0")) == 1) {
+		if (PlayerPrefs.GetInt ("price" + wonCar.ToString ("F0")) == 1) {
 			GUIObject.gameObject.GetComponent<GUIscript> ().helaas = true;
 		} else {
 			GUIObject.gameObject.GetComponent<GUIscript> ().nieuw = true;
 		}
-		PlayerPrefs.SetInt ("price" + random.ToString ("F0"), 1);
-		GUIObject.gameObject.GetComponent<GUIscript> ().carName = nameCar [random];
+		PlayerPrefs.SetInt ("price" + wonCar.ToString ("F0"), 1);
+		GUIObject.gameObject.GetComponent<GUIscript> ().carName = nameCar [wonCar];
 	}
 }
