@@ -39,7 +39,7 @@ public class GUIscript : MonoBehaviour {
 	private int X;
 	private int Y;
 
-	private int minder2;
+	private int shownPoints;
 
 	private bool start, chooseCar;
 	private bool showMinus;
@@ -827,7 +827,7 @@ public class GUIscript : MonoBehaviour {
 			
 
 
-			GUI.Box (new Rect (Y / 100, Y / 20, X - X / 50, Y / 10), "" + plusMin +  " " +  minder2 , styleMinus);
+			GUI.Box (new Rect (Y / 100, Y / 20, X - X / 50, Y / 10), "" + plusMin +  " " +  shownPoints , styleMinus);
 		}
 
 	}
@@ -865,17 +865,17 @@ public class GUIscript : MonoBehaviour {
 
 
 
-	public void minusScore(int minder){
+	public void addScore(int points){
 
 		if (!af) {
-				// minder is signed, so a positive value adds and a negative one subtracts. Update
+				// points is signed, so a positive value adds and a negative one subtracts. Update
 				// clamps the score at zero.
-				score += minder;
-				minder2 = Mathf.Abs (minder);
+				score += points;
+				shownPoints = Mathf.Abs (points);
 
 				showMinus = true;
 
-				if (minder > 0) {
+				if (points > 0) {
 					plusMin = "+";
 					styleMinus.normal.textColor = Color.green;
 				} else {

@@ -242,8 +242,8 @@ public class movePolice : MonoBehaviour {
 	}
 
 	void OnCollisionEnter(Collision collision) {	
-		// Each obstacle hit costs 10 points once per life; hitting the player also stops all
-		// further respawns.
+		// Each obstacle hit gives the player 10 points once per life; hitting the player also
+		// stops all further respawns.
 		if (!af) {
 		if (collision.gameObject.tag == "boom") {
 			afInit();
@@ -281,11 +281,11 @@ public class movePolice : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Always shakes the camera, but the score is only cut on the first crash of a life.
+	/// Always shakes the camera, but the player only gets the points on the first crash of a life.
 	/// </summary>
 	void afInit(){
 		if (!af) {
-			GUIObject.gameObject.GetComponent<GUIscript> ().minusScore (10);
+			GUIObject.gameObject.GetComponent<GUIscript> ().addScore (10);
 			af = true;
 		}
 		camm.gameObject.GetComponent<moveCam> ().makeShake ();
