@@ -923,7 +923,7 @@ public class GUIscript : MonoBehaviour {
 			counter = 50;
 			hoeveelCoins = 50;
 			adCoin ();
-			PlayerPrefs.SetInt ("money", PlayerPrefs.GetInt ("money") + 50);
+			PlayerPrefs.SetInt ("money", PlayerPrefs.GetInt ("money") + hoeveelCoins);
 		}
 
 		
@@ -956,7 +956,7 @@ public class GUIscript : MonoBehaviour {
 				counter = 30;
 				hoeveelCoins = 30;
 				adCoin ();
-				PlayerPrefs.SetInt ("money", PlayerPrefs.GetInt ("money") + 30);
+				PlayerPrefs.SetInt ("money", PlayerPrefs.GetInt ("money") + hoeveelCoins);
 				
 				AudioListener.volume = 1 - PlayerPrefs.GetInt ("mute"); // resume audio unless muted
 			break;
@@ -967,7 +967,7 @@ public class GUIscript : MonoBehaviour {
 				counter = 15;
 				hoeveelCoins = 15;
 				adCoin ();
-				PlayerPrefs.SetInt ("money", PlayerPrefs.GetInt ("money") + 15);
+				PlayerPrefs.SetInt ("money", PlayerPrefs.GetInt ("money") + hoeveelCoins);
 				
 				AudioListener.volume = 1 - PlayerPrefs.GetInt ("mute"); // resume audio unless muted
 			break;
