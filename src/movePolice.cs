@@ -1,5 +1,9 @@
 using UnityEngine;
 
+/// <summary>
+/// Drives the chasing police car: lane choice, speed matched to the player's car, and the crash
+/// and respawn cycle.
+/// </summary>
 public class movePolice : MonoBehaviour {
 
 	public Transform mainCar;
@@ -39,10 +43,6 @@ public class movePolice : MonoBehaviour {
 	public float maxSpeed = 12;
 	public float brakePower;
 
-	/// <summary>
-	/// Drives the chasing police car: lane choice, speed matched to the player's car, and the crash
-	/// and respawn cycle.
-	/// </summary>
 	void Awake(){
 	}
 
